@@ -68,13 +68,13 @@ namespace GeneXus.Programs
 			objpdfaddwatermark.context.SetSubmitInitialConfig(context);
 			objpdfaddwatermark.initialize();
 			Submit( executePrivateCatch,objpdfaddwatermark);
-			// Values are copied back from this instance, not from the submitted one, so the
+			// Values are copied back from the submitted instance, which the run never changes, so the
 			// caller's arguments come back unchanged.
-			aP0_PathSource=this.AV12PathSource;
-			aP1_PathTarget=this.AV13PathTarget;
-			aP2_image=this.AV9image;
-			aP3_offsetX=this.AV10offsetX;
-			aP4_offsetY=this.AV11offsetY;
+			aP0_PathSource=objpdfaddwatermark.AV12PathSource;
+			aP1_PathTarget=objpdfaddwatermark.AV13PathTarget;
+			aP2_image=objpdfaddwatermark.AV9image;
+			aP3_offsetX=objpdfaddwatermark.AV10offsetX;
+			aP4_offsetY=objpdfaddwatermark.AV11offsetY;
 		}
 
 		private void executePrivateCatch( object stateInfo )

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Threading;
 using GeneXus.Application;
 using GeneXus.Programs;
 using iTextSharp.text;
@@ -42,7 +43,7 @@ public class pdfaddwatermarkTests
 			Assert.Equal(PageSize.A4.Height, reader.GetPageSize(p).Height);
 			string content = Encoding.ASCII.GetString(reader.GetPageContent(p));
 			Assert.Contains("0.5 0 cm /Xf" + p + " Do", content);
-			Assert.Equal(watermarked, content.Contains("1 0 0 1 100 200 cm /img"));
+			Assert.Equal(watermarked, content.Contains($"1 0 0 1 {x} {y} cm /img"));
 		}
 	}
 
@@ -71,5 +72,23 @@ public class pdfaddwatermarkTests
 		source = Path.Combine(dir, "missing.pdf");
 		Assert.ThrowsAny<IOException>(() => new pdfaddwatermark().execute(ref source, ref target, ref image, ref x, ref y));
 		Assert.False(File.Exists(target));
+	}
+
+	[Fact]
+	public void ExecuteUdpReturnsTheOffsetYOfTheField( )
+	{
+		y = 0;
+		Assert.Equal(0, new pdfaddwatermark(new GxContext()).executeUdp(ref source, ref target, ref image, ref x));
+		AssertTarget(true);
+	}
+
+	[Fact]
+	public void ExecuteSubmitReturnsTheArgumentsAndWatermarksInTheBackground( )
+	{
+		object[] passed = { source, target, image, x, y };
+		new pdfaddwatermark(new GxContext()).executeSubmit(ref source, ref target, ref image, ref x, ref y);
+		Assert.Equal(passed, new object[] { source, target, image, x, y });
+		SpinWait.SpinUntil(() => File.Exists(target) && File.ReadAllText(target).EndsWith("%%EOF\n"), 10000);
+		AssertTarget(true);
 	}
 }
