@@ -102,7 +102,8 @@ namespace GeneXus.Programs
 			// Every output page uses the first source page's size, so pages of other sizes in the
 			// source are placed on this size.
 			com.lowagie.text.Document document = new com.lowagie.text.Document(pagesize, 50, 50, 50, 50);
-			com.lowagie.text.pdf.PdfWriter writer= com.lowagie.text.pdf.PdfWriter.getInstance(document, new System.IO.FileStream(AV13PathTarget, System.IO.FileMode.Create));
+			using System.IO.FileStream target = new System.IO.FileStream(AV13PathTarget, System.IO.FileMode.Create);
+			com.lowagie.text.pdf.PdfWriter writer= com.lowagie.text.pdf.PdfWriter.getInstance(document, target);
 			// Watermark failures, such as an unreadable image path, are caught and recorded so the
 			// pages are still copied without the watermark.
 			try
