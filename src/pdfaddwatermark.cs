@@ -97,8 +97,6 @@ namespace GeneXus.Programs
 			com.lowagie.text.pdf.PdfReader reader = new com.lowagie.text.pdf.PdfReader(AV12PathSource);
 			int pages=reader.getNumberOfPages();
 			com.lowagie.text.Rectangle pagesize=reader.getPageSize(1);
-			float width=pagesize.width();
-			float height=pagesize.height();
 			// Every output page uses the first source page's size, so pages of other sizes in the
 			// source are placed on this size.
 			com.lowagie.text.Document document = new com.lowagie.text.Document(pagesize, 50, 50, 50, 50);
@@ -123,13 +121,11 @@ namespace GeneXus.Programs
 			document.open();
 			com.lowagie.text.pdf.PdfContentByte cb = writer.getDirectContent();
 			int p = 0;
-			int c = 0;
 			// Source pages are numbered from 1, so p is raised before the page is imported; with 3
 			// pages, pages 1, 2 and 3 are copied.
 			while (p < pages)
 			{
 				document.newPage();
-				c=c + 1;
 				p=p + 1;
 				com.lowagie.text.pdf.PdfImportedPage page = writer.getImportedPage(reader, p);
 				cb.addTemplate(page, 0.5F, 0);

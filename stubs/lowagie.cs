@@ -4,8 +4,6 @@ namespace com.lowagie.text
 	public class Rectangle
 	{
 		internal iTextSharp.text.Rectangle r ;
-		public float width( ) { return r.Width; }
-		public float height( ) { return r.Height; }
 	}
 
 	public class Image
